@@ -71,7 +71,10 @@ namespace LandeRen.Foundation.Security.DataProtect.Windows
         {
             try
             {
-                return ProtectedData.Unprotect(data, null, DataProtectionScope.CurrentUser);
+                if (protectAsUser)
+                    return ProtectedData.Unprotect(data, null, DataProtectionScope.CurrentUser);
+                else
+                    return ProtectedData.Unprotect(data, null, DataProtectionScope.LocalMachine);
             }
             catch (Exception ex)
             {
@@ -85,7 +88,6 @@ namespace LandeRen.Foundation.Security.DataProtect.Windows
         /// </summary>
         public void setProtectAsUser(bool protectAsUser)
         {
-            // Only the one-argument ProtectData reads this setting.
             this.protectAsUser= protectAsUser;
         }
     }
